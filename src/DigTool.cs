@@ -53,9 +53,9 @@ public class DigTool : MonoBehaviour
             Tilemap tilemap = tilemapCollider.GetComponent<Tilemap>();
             if(tilemap != null)
             {
-                // Nudges the sample point 0.1 units along forward, so a position exactly on a cell
-                // border resolves into one cell.
-                Vector3Int posToDig = tilemap.WorldToCell(this.transform.position + this.transform.forward.normalized * 0.1f);
+                // Nudges the sample point 0.1 units along the aim (down the tool's up axis), so a position
+                // exactly on a cell border resolves into the cell ahead.
+                Vector3Int posToDig = tilemap.WorldToCell(this.transform.position - this.transform.up.normalized * 0.1f);
                 Debug.Log("pPos:" + posToDig.ToString());
                 // Clearing an already empty cell still plays the dig sound.
                 tilemap.SetTile(posToDig, null);

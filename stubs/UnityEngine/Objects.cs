@@ -83,8 +83,7 @@ public class Transform : Component
     public Transform parent;
     public Vector3 eulerAngles => rotation.eulerAngles;
 
-    /// <summary>Turning about z leaves forward as it is.</summary>
-    public Vector3 forward => Vector3.forward;
+    public Vector3 up => new Vector3(-MathF.Sin(eulerAngles.z * MathF.PI / 180), MathF.Cos(eulerAngles.z * MathF.PI / 180), 0);
 
     public void RotateAround(Vector3 point, Vector3 axis, float angle)
     {
