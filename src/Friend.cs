@@ -88,7 +88,6 @@ public class Friend : MonoBehaviour
     {
         isSpeaking = true;
         animatedText.text = string.Empty;
-        int numCharacters = str.Length;
         // Each step shows one more character and plays a chatter at this friend's pitch; realtime
         // waits keep typing going when timeScale is reduced.
         while(str.Length > 0)
