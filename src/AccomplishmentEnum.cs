@@ -1,8 +1,8 @@
+/// <summary>
+/// Ordered by progress, because ShovelKid compares values to keep the furthest.
+/// </summary>
 public enum AccomplishmentEnum
 {
-	/// <summary>
-	/// Ordered by progress, because ShovelKid compares values to keep the furthest.
-	/// </summary>
 	NOTHING = 0,
 	BROKEGROUND = 1,
 	GOTDOWNABIT = 2,
